@@ -1,0 +1,90 @@
+using System;
+using System.Collections.ObjectModel;
+using System.ComponentModel;
+
+namespace SilverlightTreeViewEdit
+{
+    /// <summary>
+    /// Tree node that can nest further departments; Name raises change notices so renames show at
+    /// once.
+    /// </summary>
+    public class Department : INotifyPropertyChanged
+    {
+        private string name;
+        private PropertyChangedEventHandler propertyChanged;
+
+        public Department(string name)
+        {
+            this.Name = name;
+            this.SubDepartments = new ObservableCollection<Department>();
+        }
+
+        public string Name
+        {
+            get
+            {
+                return name;
+            }
+            set
+            {
+                // Setting the same value raises no notice.
+                if (value != name)
+                {
+                    name = value;
+                    this.NotifyPropertyChanged("Name");
+                }
+            }
+        }
+
+        public ObservableCollection<Department> SubDepartments
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Subscription swaps the delegate with a compare-and-exchange loop, so concurrent add or
+        /// remove calls never lose a handler.
+        /// </summary>
+        public event PropertyChangedEventHandler PropertyChanged
+        {
+            add
+            {
+                PropertyChangedEventHandler handler = this.propertyChanged;
+                PropertyChangedEventHandler newHandler;
+                do
+                {
+                    newHandler = handler;
+                    PropertyChangedEventHandler newHandler2 = (PropertyChangedEventHandler)Delegate.Combine(newHandler, value);
+                    // If another thread changed the field since it was read, the exchange fails
+                    // and the loop retries with the fresh value.
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, newHandler2, newHandler);
+                }
+                while (handler != newHandler);
+            }
+            remove
+            {
+                PropertyChangedEventHandler handler = this.propertyChanged;
+                PropertyChangedEventHandler newHandler;
+                do
+                {
+                    newHandler = handler;
+                    // Removing a handler never added leaves the list as it was.
+                    PropertyChangedEventHandler newHandler2 = (PropertyChangedEventHandler)Delegate.Remove(newHandler, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, newHandler2, newHandler);
+                }
+                while (handler != newHandler);
+            }
+        }
+
+        private void NotifyPropertyChanged(string info)
+        {
+            // The field is read twice, so a handler removed between check and call on another
+            // thread could make this see null.
+            if (this.propertyChanged != null)
+            {
+                this.propertyChanged(this, new PropertyChangedEventArgs(info));
+            }
+        }
+    }
+}
