@@ -50,29 +50,29 @@ namespace SilverlightTreeViewEdit
             add
             {
                 PropertyChangedEventHandler handler = this.propertyChanged;
-                PropertyChangedEventHandler newHandler;
+                PropertyChangedEventHandler snapshot;
                 do
                 {
-                    newHandler = handler;
-                    PropertyChangedEventHandler newHandler2 = (PropertyChangedEventHandler)Delegate.Combine(newHandler, value);
+                    snapshot = handler;
+                    PropertyChangedEventHandler updated = (PropertyChangedEventHandler)Delegate.Combine(snapshot, value);
                     // If another thread changed the field since it was read, the exchange fails
                     // and the loop retries with the fresh value.
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, newHandler2, newHandler);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, updated, snapshot);
                 }
-                while (handler != newHandler);
+                while (handler != snapshot);
             }
             remove
             {
                 PropertyChangedEventHandler handler = this.propertyChanged;
-                PropertyChangedEventHandler newHandler;
+                PropertyChangedEventHandler snapshot;
                 do
                 {
-                    newHandler = handler;
+                    snapshot = handler;
                     // Removing a handler never added leaves the list as it was.
-                    PropertyChangedEventHandler newHandler2 = (PropertyChangedEventHandler)Delegate.Remove(newHandler, value);
-                    handler = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, newHandler2, newHandler);
+                    PropertyChangedEventHandler updated = (PropertyChangedEventHandler)Delegate.Remove(snapshot, value);
+                    handler = System.Threading.Interlocked.CompareExchange(ref this.propertyChanged, updated, snapshot);
                 }
-                while (handler != newHandler);
+                while (handler != snapshot);
             }
         }
 
