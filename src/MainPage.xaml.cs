@@ -111,10 +111,10 @@ namespace SilverlightTreeViewEdit
 
         private void EditItem()
         {
-            RadTreeViewItem parent = this.treeViewDepartments.SelectedContainer;
+            RadTreeViewItem item = this.treeViewDepartments.SelectedContainer;
             // Switches the entry to the ItemEditTemplate text box, whose two-way binding writes
             // into Name.
-            parent.IsInEditMode = true;
+            item.IsInEditMode = true;
         }
     }
 }
